@@ -1,0 +1,54 @@
+using UnityEngine;
+/// <summary>
+/// Follows "Dancing_swordsB" at 1 unit per frame, stopping within 8 units, forming a chain behind
+/// the other swords.
+/// </summary>
+public class Dancing_Swords3 : MonoBehaviour {
+	// Use this for initialization
+	protected GameObject Target;
+	protected float mySpeed = 1;
+
+	void Start () {
+		Target = GameObject.Find("Dancing_swordsB");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		movetohero();
+		
+	}
+	
+	
+	
+	
+	private void movetohero()
+	{
+		
+		Vector3 currentPos = this.transform.position;
+		Vector3 targetPos = Target.transform.position;
+		
+		// Stopping inside 8 units keeps the follower from overlapping or jittering on its leader.
+		if ( Vector3.Distance(currentPos ,targetPos ) < 8.0f)
+		{
+			return;
+			
+		}
+		currentPos = targetPos - currentPos; // get difference vector [1]
+		
+		currentPos = currentPos.normalized; // Normalize it (make its length 1.0) [2]
+		
+		currentPos *= mySpeed; // scale by speed [3]
+		
+		this.transform.position += currentPos; // Do the thing [4]
+	}
+	void OnCollisionEnter(Collision col)
+	{
+		if(col.gameObject.tag.Equals("Enemy"))
+		{
+			Enemy Swords =col.gameObject.GetComponent<Enemy>();
+			Swords.takedamage(10);
+		}
+		
+	}
+}

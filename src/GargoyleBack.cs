@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Weak spot of a gargoyle; its freeze state and timer are copied to MainBody every frame.
+/// </summary>
+public class GargoyleBack : Enemy {
+	// Use this for initialization
+		public GameObject MainBody;
+	void Start () {
+		Health = 30f;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// MainBody must hold an Enemy, and also a GargoyleGaurd for Death.
+		Enemy U = MainBody.gameObject.GetComponent<Enemy>();
+		
+		if(freezetime <= 0) {
+				Frozen = false;
+
+			}
+		
+		
+			if(Frozen == true) {
+			U.Frozen = true;
+			}
+				if(Frozen == false) {
+			U.Frozen = false;
+			}
+			
+			U.freezetime = freezetime;
+	}
+	
+	 public override void Death()
+    {
+		GargoyleGaurd g = MainBody.gameObject.GetComponent<GargoyleGaurd>();
+		g.isDying = true;
+		Destroy(gameObject);
+		Instantiate(Resources.Load ("OrbHitSpark"), transform.position, transform.rotation);
+    }
+	/// <summary>
+	/// Damage skips the barrier and armour checks, so shields never protect this part.
+	/// </summary>
+	public override void takedamage(int damage)
+	{
+		Health-=damage;
+		Instantiate(Resources.Load ("HitSpark"), transform.position, transform.rotation);
+		if (Health <= 0)
+		{
+            Death();
+		}
+	}
+}
