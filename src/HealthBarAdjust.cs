@@ -4,7 +4,7 @@ using UnityEngine;
 /// Scales a GUITexture bar's width between 0 and maxSize. WhichBar picks the source: 0 is player
 /// health, 1 is barrier crystals, 2 is shield and 3 is boss health.
 /// </summary>
-public class HealthBaradjust : MonoBehaviour
+public class HealthBarAdjust : MonoBehaviour
 {
     public float CurrentHealthposition;
     public GameObject Boss;
