@@ -1,0 +1,59 @@
+// Drives the game the way a player does, through the start's level 0 and the stand-in's host side.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	/// <summary>Level 0, past the main menu and the difficulty screen, one frame into gameplay.</summary>
+	public static GuiManager Gameplay(string difficulty = "KinghtButton")
+	{
+		Game.Start();
+		Click("Start");
+		Click(difficulty);
+		Engine.Run();
+		return GuiManager.Instance;
+	}
+
+	public static void Click(string text)
+	{
+		Engine.Click(text);
+		Engine.Run();
+	}
+
+	public static void Press(KeyCode key)
+	{
+		Engine.KeyDown(key);
+		Engine.Run();
+		Engine.KeyUp(key);
+		Engine.Run();
+	}
+
+	public static void Hold(KeyCode key, int frames)
+	{
+		Engine.KeyDown(key);
+		Engine.Run(frames);
+		Engine.KeyUp(key);
+	}
+
+	public static bool Shows(string entry) { return Engine.Gui.Contains(entry); }
+
+	public static float Seconds(float s)
+	{
+		Engine.Run((int)System.Math.Ceiling(s / Time.deltaTime));
+		return s;
+	}
+
+	public static GameObject Spawn(string prefab, Vector3 at)
+	{
+		return (GameObject)Object.Instantiate(Resources.Load(prefab), at, Quaternion.identity);
+	}
+
+	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	public static int Count(string name) { return Engine.ActiveObjects().Count(g => g.name == name); }
+
+	public static void NoException() { Assert.Empty(Engine.Exceptions); }
+}
