@@ -13,11 +13,12 @@ public static class Game
 		Engine.LoadLevel(0);
 	}
 
+	/// <summary>A new object; with a parent, the position is taken from the parent's.</summary>
 	public static GameObject Obj(string name, Vector3 position, GameObject parent = null)
 	{
 		GameObject g = new GameObject(name);
 		if (parent != null) g.transform.parent = parent.transform;
-		g.transform.position = position;
+		g.transform.localPosition = position;
 		return g;
 	}
 
@@ -329,7 +330,7 @@ public static class Game
 
 		GameObject statue = Obj("AngelStatue", new Vector3(0, 0, 80));
 		Box(statue, new Vector3(4, 4, 4), true);
-		GameObject glow = Inactive(Obj("ActivateLight", new Vector3(0, 3, 80), statue));
+		GameObject glow = Inactive(Obj("ActivateLight", new Vector3(0, 3, 0), statue));
 		glow.AddComponent<Light>();
 		glow.AddComponent<CheckpointGlow>();
 		statue.AddComponent<AngelStatue>().ActivateLight = glow;
