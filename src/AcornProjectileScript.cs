@@ -14,9 +14,7 @@ public class AcornProjectileScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		LifeTime += Time.deltaTime;
-		// Compares against a fixed 15 seconds; MaxLifeTime, though read from GuiManager in Start,
-		// is not consulted here.
-		if(LifeTime >= 15.0f)
+		if(LifeTime >= MaxLifeTime)
 		{
 			GameObject.Destroy(this.gameObject);
 		}

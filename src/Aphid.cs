@@ -83,6 +83,8 @@ public class Aphid : Enemy {
 		
 		UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
 		CurrentEvent.EnemiesKilled ++;
+		if(FourPillarsEvent.Instance != null) FourPillarsEvent.Instance.AphidKills ++;
+		if(StonePlatformEvent.Instance != null) StonePlatformEvent.Instance.AphidKills ++;
 		
 		if(Frozen == false)
 		{
@@ -117,6 +119,8 @@ public class Aphid : Enemy {
 			GameObject Sparkage = Instantiate(Resources.Load("IceSparkSmall"), transform.position, transform.rotation) as GameObject;
 			UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
 			CurrentEvent.EnemiesKilled ++;
+			if(FourPillarsEvent.Instance != null) FourPillarsEvent.Instance.AphidKills ++;
+			if(StonePlatformEvent.Instance != null) StonePlatformEvent.Instance.AphidKills ++;
 			Destroy(gameObject);
 			
 			
@@ -159,10 +163,7 @@ public class Aphid : Enemy {
 			{
 				print ("I should be dying now" + TimeBeforeDie);
 				TimeBeforeDie += Time.deltaTime;
-				// Each assignment replaces the previous one, so only FreezeRotationZ remains.
-				rigidbody.constraints = RigidbodyConstraints.FreezeRotationX;
-				rigidbody.constraints = RigidbodyConstraints.FreezeRotationY;
-				rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ;
+				rigidbody.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 				// Adds downward velocity every frame so the dying body falls.
 				rigidbody.velocity -= new Vector3(0, 0.1f, 0);       
 				

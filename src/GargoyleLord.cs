@@ -556,10 +556,7 @@ public class GargoyleLord : Enemy {
 			print ("I should be dying now" + TimeBeforeDie);
 			TimeBeforeDie += Time.deltaTime;
 			
-			// Each assignment replaces the previous one, so only the Z rotation freeze remains.
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationX;
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationY;
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ;
+			rigidbody.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 			rigidbody.velocity -= new Vector3(0, 0.1f, 0);
 			
 			

@@ -229,9 +229,7 @@ public class GargoyleSlayer : Enemy {
 			print ("I should be dying now" + TimeBeforeDie);
 			TimeBeforeDie += Time.deltaTime;
 			
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationX;
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationY;
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ;
+			rigidbody.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 			rigidbody.velocity -= new Vector3(0, 0.1f, 0);
 
 			// After 0.5 seconds of falling the kill is counted; returning skips attacks while

@@ -58,8 +58,11 @@ public class RedOrb : Enemy
     public override void Death()
     {
         GargoyleLord BossScript = Boss.gameObject.GetComponent<GargoyleLord>();
-        // Every orb type takes off a crystal when it dies, not only type 1.
-        BossScript.BarrierCrystals -= 1;
+        // Only type 1 orbs add a crystal in Start, so only they take one off.
+        if (Orbtype == 1)
+        {
+            BossScript.BarrierCrystals -= 1;
+        }
 
         // Destroy takes effect at the end of the frame, so transform is still readable for the
         // spark that follows.

@@ -17,8 +17,8 @@ public class Treant : Enemy
     public float HealthBarLength2;
     public float LeafCalmTime = 1f;
     /// <summary>
-    /// Read once, when the component is created, so GuiManager.Instance must already exist at that
-    /// point.
+    /// Read when the component is created, so GuiManager.Instance must already exist at that point,
+    /// and again in Start, after the difficulty is chosen.
     /// </summary>
     public int LeafCountMax = GuiManager.Instance.LeafCountMaxAlter;
     public GUISkin myGuiSkin;
@@ -313,6 +313,7 @@ public class Treant : Enemy
 
         // Overrides the inspector value with the global tuning value.
         WindupThreshold = GuiManager.Instance.TreantWindupThreshold;
+        LeafCountMax = GuiManager.Instance.LeafCountMaxAlter;
 
        
        
