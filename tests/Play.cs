@@ -55,5 +55,39 @@ public static class Play
 
 	public static int Count(string name) { return Engine.ActiveObjects().Count(g => g.name == name); }
 
+	/// <summary>Deals the damage to every active enemy of that name, as a hit does.</summary>
+	public static void Hit(string name, int damage)
+	{
+		foreach (GameObject g in Engine.ActiveObjects().Where(g => g.name == name))
+			g.GetComponent<Enemy>().takedamage(damage);
+	}
+
+	/// <summary>A wall as the events open and close it: a box and a mesh renderer.</summary>
+	public static GameObject Wall(string name, Vector3 at)
+	{
+		GameObject g = Game.Obj(name, at);
+		Game.Box(g, new Vector3(10, 4, 1));
+		g.AddComponent<MeshRenderer>();
+		return g;
+	}
+
+	/// <summary>An arena trigger with no creatures of its own, around an event's area.</summary>
+	public static UniversalSpawnScript Arena(Vector3 at)
+	{
+		GameObject g = Game.Obj("EventArena", at);
+		Game.Box(g, new Vector3(200, 20, 200), true);
+		return g.AddComponent<UniversalSpawnScript>();
+	}
+
+	public static void Walls(Vector3 at, params string[] names)
+	{
+		foreach (string name in names) Wall(name, at);
+	}
+
+	public static void Points(Vector3 at, params string[] names)
+	{
+		for (int i = 0; i < names.Length; i++) Game.Obj(names[i], at + new Vector3(4 * i, 0, 0));
+	}
+
 	public static void NoException() { Assert.Empty(Engine.Exceptions); }
 }
