@@ -105,6 +105,15 @@ public static class Game
 		return g;
 	}
 
+	/// <summary>A weapon that burns what it touches for its wielder, as a gargoyle's flame does.</summary>
+	public static GameObject Weapon(string name, GameObject wielder, Vector3 position, Vector3 size)
+	{
+		GameObject g = Obj(name, position, wielder);
+		Box(g, size);
+		g.AddComponent<GargoyleFlame>().Weilder = wielder;
+		return g;
+	}
+
 	static GameObject Flame(string name, int type)
 	{
 		GameObject g = Obj(name, Vector3.zero);
@@ -149,7 +158,6 @@ public static class Game
 		gg.MoveCountRequired = 2;
 		gg.Doesturn = true;
 		gg.GargoyleGaurdMovement = Clip("GargoyleGaurdMovement");
-		gg.IsImmovable = true;
 		Ice(gg);
 		GameObject back = Obj("GargoyleBack", new Vector3(0, 0, -1.5f), guard);
 		back.tag = "Enemy";
@@ -157,16 +165,15 @@ public static class Game
 		GargoyleBack gb = back.AddComponent<GargoyleBack>();
 		gb.MainBody = guard;
 		gb.IsImmovable = true;
-		GameObject flame = Obj("GargoyleFlame", new Vector3(0, 0, 2), guard);
-		Box(flame, new Vector3(2, 2, 1));
-		flame.AddComponent<AudioSource>();
-		flame.AddComponent<GargoyleFlame>().Weilder = guard;
+		gb.DoesFreeze = true;
+		gb.IceLight1 = gg.IceLight1; gb.IceLight2 = gg.IceLight2; gb.IceParticle = gg.IceParticle;
+		Weapon("GargoyleFlame", guard, new Vector3(0, 0, 2), new Vector3(2, 2, 1));
 		Prefab(guard);
 
 		GameObject slayer = Body("GargoyleSlayer", "Enemy");
 		GargoyleSlayer s = slayer.AddComponent<GargoyleSlayer>();
 		s.GargoyleStrike = Ahead("GargoyleStrike", slayer, 4);
-		s.BattleAxe = Inactive(Obj("BattleAxe", Vector3.zero, slayer));
+		s.BattleAxe = Inactive(Weapon("BattleAxe", slayer, Vector3.zero, new Vector3(6, 2, 6)));
 		s.SpinSpeed = 10;
 		s.TurnTime = 5;
 		s.GargoyleAttack = Clip("GargoyleAttack");

@@ -90,7 +90,7 @@ public class GargoyleFlame : MonoBehaviour {
 			}
 			
 			// A frost bolt entering the trigger removes this flame.
-			if(col.gameObject.name.Equals("FrostBoltProjectile")) {
+			if(col.gameObject.GetComponent<FrostBoltProjectile>() != null) {
 				Destroy(gameObject);
 			}
 		

@@ -275,6 +275,7 @@ public class Treant : Enemy
         
         base.RunUpdate();
         Touchground();
+        movetohero();
         if (onRally)
         {
             AttackHero();

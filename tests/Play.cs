@@ -42,7 +42,7 @@ public static class Play
 
 	public static float Seconds(float s)
 	{
-		Engine.Run((int)System.Math.Ceiling(s / Time.deltaTime));
+		Engine.Run((int)System.Math.Round(s / Time.deltaTime));
 		return s;
 	}
 
