@@ -291,6 +291,7 @@ public static class Game
 		e.EdwardDeath = Clip("EdwardDeath");
 		e.EdwardDeath2 = Clip("EdwardDeath2");
 		e.EdwardDeath3 = Clip("EdwardDeath3");
+		e.SlowTimeThreshold = 2;
 
 		GameObject bar = Obj("HealthBar", Vector3.zero);
 		bar.AddComponent<GUITexture>();
