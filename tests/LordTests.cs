@@ -73,6 +73,17 @@ public class LordTests
 		Assert.Equal(2, lord.BossState);
 	}
 
+	static GargoyleLord PhaseThree()
+	{
+		GargoyleLord lord = Lord();
+		EndPhaseOne(lord);
+		Play.Hit("RedOrb(Clone)", 10);
+		lord.takedamage(50);
+		Engine.Run();
+		Assert.Equal(3, lord.BossState);
+		return lord;
+	}
+
 	[Fact]
 	public void PhaseOneBarrierHoldsWhileOrbsLiveAndItsWeaponsSpin()
 	{
@@ -135,11 +146,7 @@ public class LordTests
 	[Fact]
 	public void PhaseThreeCastsTeleportsAndDiesCounted()
 	{
-		GargoyleLord lord = Lord();
-		EndPhaseOne(lord);
-		Play.Hit("RedOrb(Clone)", 10);
-		lord.takedamage(50);
-		Engine.Run();
+		GargoyleLord lord = PhaseThree();
 		Edward.Instance.transform.position = new Vector3(200, 0, -60);
 		Play.Seconds(2.2f);
 		Assert.Equal(1, new[] { "FireBoltProjectileGARGOYLELORD(Clone)", "FireBoltProjectileSeeker(Clone)", "FrostBoltProjectileGarGoyleLord(Clone)" }.Sum(Play.Count));
@@ -165,11 +172,7 @@ public class LordTests
 	[Fact]
 	public void FrozenLordShattersAtOnceAndCounts()
 	{
-		GargoyleLord lord = Lord();
-		EndPhaseOne(lord);
-		Play.Hit("RedOrb(Clone)", 10);
-		lord.takedamage(50);
-		Engine.Run();
+		GargoyleLord lord = PhaseThree();
 		lord.Frozen = true;
 		lord.takedamage(150);
 		Engine.Run();
