@@ -125,7 +125,7 @@ public static class Game
 		return g;
 	}
 
-	/// <summary>Every prefab that Resources.Load names, and the arena's rewards.</summary>
+	/// <summary>Every prefab that Resources.Load names, and the creatures and rewards that arenas hand out.</summary>
 	static void BuildPrefabs()
 	{
 		foreach (string effect in new[] { "AphidSpawn", "AphidWindup", "AphidAssault", "AphidSpark", "HitSpark", "IceSparkSmall",
