@@ -74,12 +74,13 @@ public static class Game
 
 	static void Prefab(GameObject g) { Engine.RegisterPrefab(g.name, g); }
 
-	static void Effect(string name)
+	static GameObject Effect(string name)
 	{
 		GameObject g = Obj(name, Vector3.zero);
 		g.AddComponent<AudioSource>().clip = Clip(name);
 		g.AddComponent<DestroyAfterTime>();
 		Prefab(g);
+		return g;
 	}
 
 	static GameObject Pickup(string name, bool mass, bool health)
@@ -130,8 +131,14 @@ public static class Game
 	{
 		foreach (string effect in new[] { "AphidSpawn", "AphidWindup", "AphidAssault", "AphidSpark", "HitSpark", "IceSparkSmall",
 			"IceSparkMedium", "BulbSpark", "BulbHitSpark", "GargoyleSpark", "GargoyleHitSpark", "GargoyleGaurdSpark", "OrbHitSpark",
-			"OrbHitSpark2", "GreenParticles", "BarrierDestruction", "BossDeath", "TreantWindup", "GateDisable", "AcornExplosion", "FireBurst" })
+			"OrbHitSpark2", "BarrierDestruction", "BossDeath", "TreantWindup", "GateDisable", "AcornExplosion", "FireBurst" })
 			Effect(effect);
+
+		// The motes a feeding orb puffs, which drift to the Gargoyle Lord and touch it.
+		GameObject motes = Effect("GreenParticles");
+		Box(motes, new Vector3(1, 1, 1));
+		motes.AddComponent<Rigidbody>();
+		motes.AddComponent<FeedBarrier>().mySpeed = 0.2f;
 
 		GameObject aphid = Body("Aphid", "Enemy");
 		Aphid a = aphid.AddComponent<Aphid>();
@@ -182,7 +189,7 @@ public static class Game
 		Prefab(slayer);
 
 		GameObject flytrap = Body("Flytrap", "Enemy");
-		flytrap.AddComponent<Flytrap>();
+		Ice(flytrap.AddComponent<Flytrap>());
 		Prefab(flytrap);
 
 		GameObject treant = Body("Treant", "Enemy", false, 4);
@@ -190,6 +197,7 @@ public static class Game
 		t.TLS = Obj("TLS", new Vector3(0, 3, 3), treant);
 		t.BranchLauncher = Obj("BranchLauncher", new Vector3(0, 2, 3), treant);
 		t.TreantBranch = Clip("TreantBranch");
+		Ice(t);
 		Prefab(treant);
 
 		GameObject leaf = Body("Leaf", "Untagged", false, 1);
@@ -226,7 +234,9 @@ public static class Game
 		GameObject orb = Body("RedOrb", "Enemy", false, 1);
 		orb.AddComponent<TrailRenderer>();
 		RedOrb o = orb.AddComponent<RedOrb>();
-		o.RedOrbLure = Ahead("RedOrbLure", orb, 5);
+		// The lure to the side and the turn toward the Lord make the orb circle it.
+		o.RedOrbLure = Obj("RedOrbLure", new Vector3(5, 0, 1), orb);
+		o.TurnTime = 5;
 		o.Orbtype = 1;
 		Prefab(orb);
 

@@ -83,8 +83,8 @@ public class Aphid : Enemy {
 		
 		UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
 		CurrentEvent.EnemiesKilled ++;
-		if(FourPillarsEvent.Instance != null) FourPillarsEvent.Instance.AphidKills ++;
-		if(StonePlatformEvent.Instance != null) StonePlatformEvent.Instance.AphidKills ++;
+		if(FourPillarsEvent.Instance != null && FourPillarsEvent.Instance.Phase1Complete) FourPillarsEvent.Instance.AphidKills ++;
+		if(StonePlatformEvent.Instance != null && StonePlatformEvent.Instance.Phase1Complete) StonePlatformEvent.Instance.AphidKills ++;
 		
 		if(Frozen == false)
 		{
@@ -119,8 +119,8 @@ public class Aphid : Enemy {
 			GameObject Sparkage = Instantiate(Resources.Load("IceSparkSmall"), transform.position, transform.rotation) as GameObject;
 			UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
 			CurrentEvent.EnemiesKilled ++;
-			if(FourPillarsEvent.Instance != null) FourPillarsEvent.Instance.AphidKills ++;
-			if(StonePlatformEvent.Instance != null) StonePlatformEvent.Instance.AphidKills ++;
+			if(FourPillarsEvent.Instance != null && FourPillarsEvent.Instance.Phase1Complete) FourPillarsEvent.Instance.AphidKills ++;
+			if(StonePlatformEvent.Instance != null && StonePlatformEvent.Instance.Phase1Complete) StonePlatformEvent.Instance.AphidKills ++;
 			Destroy(gameObject);
 			
 			

@@ -28,7 +28,7 @@ public class Bulb : Enemy {
 		}
 		UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
 		CurrentEvent.EnemiesKilled ++;
-		if(StonePlatformEvent.Instance != null) StonePlatformEvent.Instance.BulbKills ++;
+		if(StonePlatformEvent.Instance != null && StonePlatformEvent.Instance.Phase1Complete) StonePlatformEvent.Instance.BulbKills ++;
 		
 		
 	}

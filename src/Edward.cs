@@ -127,7 +127,7 @@ public class Edward : MonoBehaviour {
 		}
 		
 		
-		GuiManager.Instance.HitCount++;
+		if(damage > 0) GuiManager.Instance.HitCount++;
 		
 		// IsDead keeps the death menu and ContinueCount from firing more than once per life.
 		if(Health <= 0 && IsDead == false)

@@ -81,6 +81,7 @@ public class GuiManager : MonoBehaviour
 	public float Downtime = 0;
 	protected Texture2D bmpBlack;
 	public int TotalScore = 0;
+	public int BankedScore = 0;
 		
 	public GUISkin myGuiSkin;
 
@@ -266,9 +267,10 @@ public class GuiManager : MonoBehaviour
 	{
 		// Recomputed every frame, not only at the end. Worked example: 1 continue, 3 minutes, 12
 		// hits on difficulty 2 gives (2500 - 100 - 300 - 120) * 2 = 3960. DifficultyRating is 0
-		// until a difficulty button is pressed, so the score stays 0 before then. The result can
-		// go negative once the deductions pass 2500.
-		TotalScore = (2500 - (ContinueCount * 100) - (GameTimeMinutes * 100) - (HitCount * 10)) *DifficultyRating;
+		// until a difficulty button is pressed, so the formula stays 0 before then. Arena scores
+		// banked in BankedScore are added on top. The result can go negative once the deductions
+		// pass 2500.
+		TotalScore = (2500 - (ContinueCount * 100) - (GameTimeMinutes * 100) - (HitCount * 10)) *DifficultyRating + BankedScore;
 		
 		// Only one whole second moves per frame, so any surplus in GameTime carries over to the
 		// next frame. GameTime is only read and decremented here; it must be advanced elsewhere

@@ -153,7 +153,7 @@ public class UniversalSpawnScript : MonoBehaviour {
 			if(EventCleared)
 
 		{
-		GuiManager.Instance.TotalScore += EventScore;
+		GuiManager.Instance.BankedScore += EventScore;
 		EventLocked = true;
 		}
 

@@ -46,6 +46,7 @@ public class AreaTests
 		Edward.Instance.transform.position = new Vector3(0, 0, 80);
 		Engine.Run();
 		Assert.True(arena.EventLocked);
+		Play.Seconds(2);
 		Assert.Equal(5000 + 500, g.TotalScore);
 		Edward.Instance.TakeDamage(100);
 		Play.Seconds(4.2f);
@@ -219,7 +220,11 @@ public class AreaTests
 	{
 		Play.Gameplay();
 		FourPillarsEvent pillars = FourPillars(new Vector3(200, 0, 0));
-		Engine.Run();
+		Edward.Instance.transform.position = new Vector3(0, 0, 35);
+		Engine.Run(2);
+		Play.Hit("Aphid(Clone)", 10);
+		Play.Seconds(1.6f);
+		Assert.Equal(0, pillars.AphidKills);
 		Edward.Instance.transform.position = new Vector3(200, 0, 0);
 		Engine.Run();
 		Assert.True(GameObject.Find("FrontGate").GetComponent<BoxCollider>().enabled);

@@ -27,6 +27,11 @@ public class BossTests
 		Treant treant = TreantArea("Paladin Button");
 		Assert.Equal(4, treant.LeafCountMax);
 		Assert.Equal(2f, treant.WindupThreshold);
+		Play.Spawn("FrostBoltProjectile", treant.transform.position + new Vector3(0, 0, -3));
+		Engine.Run(5);
+		Assert.True(treant.IceParticle.activeSelf);
+		Play.Seconds(5);
+		Assert.False(treant.Frozen);
 		Play.Seconds(1.5f);
 		Assert.True(treant.onRally);
 		Assert.InRange(Vector3.Distance(treant.transform.position, GameObject.Find("TreantRally").transform.position), 7.7f, 8f);

@@ -70,6 +70,7 @@ public class LifeTests
 		Play.Spawn("HealthPickup", edward.transform.position);
 		Engine.Run();
 		Assert.Equal(100f, edward.Health);
+		Assert.Equal(0, GuiManager.Instance.HitCount);
 		Play.Spawn("ManaPickup", edward.transform.position);
 		Engine.Run();
 		Assert.Equal(1, edward.ManaCrystal);

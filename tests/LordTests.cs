@@ -41,18 +41,7 @@ public class LordTests
 		Play.Points(at + new Vector3(-30, 0, 30), "NorthWestCorner", "NorthEastCorner");
 		Play.Points(at + new Vector3(-30, 0, -30), "SouthWestCorner", "SouthEastCorner");
 		for (int i = 0; i < 2; i++)
-		{
-			RedOrb orb = Play.Spawn("RedOrb", at + new Vector3(-10 + 20 * i, 0, 10)).GetComponent<RedOrb>();
-			orb.RedOrbLure = Game.Obj("RedOrbLure", orb.transform.position);
-			orb.Orbtype = 1 + i;
-		}
-		foreach (float z in new[] { -10f, 60f })
-		{
-			GameObject feed = Game.Obj("FeedBarrier", at + new Vector3(0, 0, z));
-			Game.Box(feed, new Vector3(1, 1, 1));
-			feed.AddComponent<Rigidbody>();
-			feed.AddComponent<FeedBarrier>().mySpeed = 0.2f;
-		}
+			Play.Spawn("RedOrb", at + new Vector3(-10 + 20 * i, 0, 0)).GetComponent<RedOrb>().Orbtype = 1 + i;
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject bar = Game.Obj("BossBar" + i, Vector3.zero);
@@ -98,12 +87,15 @@ public class LordTests
 		Assert.NotEqual(0f, lord.Rotator.transform.rotation.eulerAngles.y);
 		Play.Seconds(2);
 		Assert.False(lord.FireRing.activeSelf);
-		Assert.Equal(1, Play.Count("FeedBarrier"));
+		GameObject mote = Play.Spawn("GreenParticles", lord.transform.position + new Vector3(0, 0, -10));
+		Play.Seconds(0.8f);
+		Assert.DoesNotContain(mote, Engine.ActiveObjects());
 		Edward.Instance.transform.position = new Vector3(200, 0, -10);
 		Play.Seconds(1);
 		Assert.True(lord.BattleAxe.activeSelf);
 
 		RedOrb[] orbs = Engine.ActiveObjects().Select(o => o.GetComponent<RedOrb>()).Where(o => o != null).OrderBy(o => o.Orbtype).ToArray();
+		Assert.All(orbs, o => Assert.InRange(Vector3.Distance(o.transform.position, lord.transform.position), 5f, 20f));
 		orbs[2].takedamage(10);
 		Assert.Equal(2f, lord.BarrierCrystals);
 		orbs[0].takedamage(10);
@@ -118,7 +110,7 @@ public class LordTests
 		Assert.Equal(1, lord.BossState);
 		Play.Seconds(0.2f);
 		Assert.Equal((2, 8f), (lord.BossState, lord.StopDistance));
-		Assert.Equal(0, Play.Count("FeedBarrier"));
+		Assert.Equal(0, Play.Count("GreenParticles(Clone)"));
 		Play.NoException();
 	}
 
