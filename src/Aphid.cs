@@ -53,10 +53,14 @@ public class Aphid : Enemy {
 		// threshold 1.0 gives 1 s windup then 1 s strike.
 		if(Windup >= WindupThreshold)
 		{
+			// The attack clip starts once, on the first strike frame.
+			if(audio.clip != AphidAttack)
+			{
 			audio.clip  = AphidAttack;
 			audio.loop = false;
 			audio.Play();
 			audio.volume = GuiManager.Instance.SoundVolume;
+			}
 			ATKStrike();
 			Lethal = true;
 			
@@ -185,11 +189,14 @@ public class Aphid : Enemy {
 				base.RunUpdate();
 				if(attacking == true)
 				{
-					// Windup sound restarts every attacking frame.
+					// The windup sound starts once, on the first windup frame of each attack.
+					if(Windup < WindupThreshold && audio.clip != AphidWindup)
+					{
 					audio.clip  = AphidWindup;
 					audio.loop = false;
 					audio.volume = GuiManager.Instance.SoundVolume;
 					audio.Play();
+					}
 					AttackHero();
 					Windup += Time.deltaTime;
 				}

@@ -45,9 +45,9 @@ public class GateScript : MonoBehaviour
 
 						}
 
-						// Both branches add to the same DeathTime, so a timed gate during a
-						// finished event counts twice as fast.
-						if (TimedGate == true) {
+						// Both branches use the same DeathTime, so a timed gate counts its own
+						// time only while no event is finishing.
+						else if (TimedGate == true) {
 
 								DeathTime += Time.deltaTime;
 								if (DeathTime >= GateTime) {

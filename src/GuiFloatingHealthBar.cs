@@ -7,6 +7,7 @@ public class GuiFloatingHealthBar : MonoBehaviour
 {
     public float Hp;
 	public float HpMax;
+	private static Texture2D BlackTexture, RedTexture;
 	
 	private void OnGUI()
 	{
@@ -26,9 +27,14 @@ public class GuiFloatingHealthBar : MonoBehaviour
 		// Filled width scales by Hp / HpMax; for example 30 of 150 fills one fifth.
 		iLtpHp.width = iLtp.width * (Hp / HpMax);
 		
-		// A new texture is created for each bar on every OnGUI call.
-		GUI.DrawTexture(iLtp, (Texture) CreateTexture(Color.black));
-		GUI.DrawTexture(iLtpHp, (Texture) CreateTexture(Color.red));
+		// The two textures are made on the first call and shared by every bar.
+		if (BlackTexture == null)
+		{
+			BlackTexture = CreateTexture(Color.black);
+			RedTexture = CreateTexture(Color.red);
+		}
+		GUI.DrawTexture(iLtp, (Texture) BlackTexture);
+		GUI.DrawTexture(iLtpHp, (Texture) RedTexture);
 	}
 	
 	public static Texture2D CreateTexture(Color myColor) 

@@ -28,6 +28,7 @@ public class Treant : Enemy
     public int ProjectileCount;
     protected GameObject Rally;
     public GameObject TLS;
+    private static Texture2D BlackTexture, RedTexture;
     public AudioClip TreantBranch;
     public float Windup;
     public float WindupThreshold = 3f;
@@ -264,8 +265,14 @@ public class Treant : Enemy
 
         HPSize.width = BGSize.width*(Health/MaxHealth);
 
-        GUI.DrawTexture(BGSize, CreateTexture(Color.black));
-        GUI.DrawTexture(HPSize, CreateTexture(Color.red));
+        // The two textures are made on the first call and kept.
+        if (BlackTexture == null)
+        {
+            BlackTexture = CreateTexture(Color.black);
+            RedTexture = CreateTexture(Color.red);
+        }
+        GUI.DrawTexture(BGSize, BlackTexture);
+        GUI.DrawTexture(HPSize, RedTexture);
     }
 
     protected override void RunUpdate()

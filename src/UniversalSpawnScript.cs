@@ -125,8 +125,8 @@ public class UniversalSpawnScript : MonoBehaviour {
 			EventCleared = true;
 		}
 
-		// This runs every frame while respawn is set. All five gates hide and the trigger
-		// re-enables so the encounter can start again.
+		// This runs every frame while respawn is set. The encounter's GateNumber gates hide and
+		// the trigger re-enables so the encounter can start again.
 		if(GuiManager.Instance.respawn)
 			{
 				if(BranchEvent)
@@ -139,11 +139,11 @@ public class UniversalSpawnScript : MonoBehaviour {
 			EventStarted = false;
 			EnemiesKilled = 0;
 			EventCleared = false;
-				Gate.gameObject.SetActive(false);
-				Gate2.gameObject.SetActive(false);
-				Gate3.gameObject.SetActive(false);
-				Gate4.gameObject.SetActive(false);
-				Gate5.gameObject.SetActive(false);
+				if(GateNumber >= 1) Gate.gameObject.SetActive(false);
+				if(GateNumber >= 2) Gate2.gameObject.SetActive(false);
+				if(GateNumber >= 3) Gate3.gameObject.SetActive(false);
+				if(GateNumber >= 4) Gate4.gameObject.SetActive(false);
+				if(GateNumber >= 5) Gate5.gameObject.SetActive(false);
 		}
 
 		// Score is banked only for a cleared encounter. Locking skips this whole block afterwards,

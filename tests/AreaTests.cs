@@ -28,6 +28,7 @@ public class AreaTests
 		Assert.Equal(1, Play.Count("ManaPickup(Clone)"));
 		Play.Seconds(1.5f);
 		Assert.Null(GameObject.Find("Gate3"));
+		Assert.Null(GameObject.Find("Gate5"));
 		Assert.Equal(2, Play.Count("GateDisable(Clone)"));
 		Play.Seconds(2);
 		Assert.Equal(1, Play.Count("HealthPickup(Clone)"));
