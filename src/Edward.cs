@@ -135,7 +135,7 @@ public class Edward : MonoBehaviour {
 			GuiManager.Instance.MusicPlay = false;
 			IsDead = true;
 			Health = 0;
-			GuiManager.Instance.iMenuState = 8;
+			GuiManager.Instance.iMenuState = GuiManager.GAME_OVER;
 			
 			GuiManager.Instance.ContinueCount++;
 		}
@@ -303,7 +303,7 @@ public class Edward : MonoBehaviour {
             anim.SetBool("Movement", false);
 			if(Input.GetKeyDown(KeyCode.P)||Input.GetKeyDown(KeyCode.Return)){
 				
-				GuiManager.Instance.iMenuState = 3;
+				GuiManager.Instance.iMenuState = GuiManager.MENU_PAUSE;
 			}
 			// Clears the smoothed axes so no leftover drift follows the key release.
 			Input.ResetInputAxes();

@@ -22,7 +22,7 @@ public class EndGame : MonoBehaviour {
 			
 			
 			GuiManager.Instance.MusicPlay = false;
-			GuiManager.Instance.iMenuState = 5;
+			GuiManager.Instance.iMenuState = GuiManager.MENU_ENDGAME_A;
 			GameComplete = true;
 		}
 		}

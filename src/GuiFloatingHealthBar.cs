@@ -12,7 +12,7 @@ public class GuiFloatingHealthBar : MonoBehaviour
 	private void OnGUI()
 	{
         // Drawn only when no menu is open.
-        if (GuiManager.Instance.iMenuState != 0)
+        if (GuiManager.Instance.iMenuState != GuiManager.MENU_GAMEPLAY)
             return;
 
 		const float iWdtBf = 0.08f;
