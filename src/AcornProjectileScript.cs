@@ -29,7 +29,7 @@ public class AcornProjectileScript : MonoBehaviour {
 			// run.
 			GameObject.Destroy(this.gameObject);
 			Edward.Instance.TakeDamage(AcornDamage);
-			GameObject AcornHit = Instantiate(Resources.Load("AcornExplosion"), transform.position, transform.rotation) as GameObject;
+			Instantiate(Resources.Load("AcornExplosion"), transform.position, transform.rotation);
 
 
 			

@@ -20,7 +20,7 @@ public class Aphid : Enemy {
 		Vector3 currentPos = this.transform.position;
 		Vector3 targetPos = AphidStrike.transform.position;
 		
-		GameObject Bolt = Instantiate(Resources.Load("AphidAssault"), transform.position, transform.rotation) as GameObject;  
+		Instantiate(Resources.Load("AphidAssault"), transform.position, transform.rotation);
 		mySpeed = 0.5f;
 		currentPos = targetPos - currentPos; // get difference vector [1]
 		
@@ -34,7 +34,7 @@ public class Aphid : Enemy {
 	void  ATKWindup()
 	{
 		
-		GameObject Bolt = Instantiate(Resources.Load("AphidWindup"), transform.position, transform.rotation) as GameObject;  
+		Instantiate(Resources.Load("AphidWindup"), transform.position, transform.rotation);
 		
 		
 		
@@ -92,12 +92,12 @@ public class Aphid : Enemy {
 		
 		if(Frozen == false)
 		{
-			GameObject Sparkage = Instantiate(Resources.Load("AphidSpark"), transform.position, transform.rotation) as GameObject;
+			Instantiate(Resources.Load("AphidSpark"), transform.position, transform.rotation);
 		}
 		
 		if(Frozen == true)
 		{
-			GameObject Sparkage = Instantiate(Resources.Load("IceSparkSmall"), transform.position, transform.rotation) as GameObject;
+			Instantiate(Resources.Load("IceSparkSmall"), transform.position, transform.rotation);
 			
 		}
 		base.Death();
@@ -120,7 +120,7 @@ public class Aphid : Enemy {
 		rigidbody.AddRelativeTorque(new Vector3(Random.value * 90.0f, Random.value * 90.0f, Random.value * 90.0f));
 		if(Frozen == true)
 		{
-			GameObject Sparkage = Instantiate(Resources.Load("IceSparkSmall"), transform.position, transform.rotation) as GameObject;
+			Instantiate(Resources.Load("IceSparkSmall"), transform.position, transform.rotation);
 			UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
 			CurrentEvent.EnemiesKilled ++;
 			if(FourPillarsEvent.Instance != null && FourPillarsEvent.Instance.Phase1Complete) FourPillarsEvent.Instance.AphidKills ++;
@@ -215,7 +215,7 @@ public class Aphid : Enemy {
 		RunStart();
 		StopDistance = 8.0f;
 		
-		GameObject Sparkage = Instantiate(Resources.Load("AphidSpawn"), transform.position, transform.rotation) as GameObject;
+		Instantiate(Resources.Load("AphidSpawn"), transform.position, transform.rotation);
 		WindupThreshold = GuiManager.Instance.AphidWindupThreshold;
 		AphidDamage = GuiManager.Instance.AphidDamageAlter;
 	}

@@ -19,11 +19,11 @@ public class Bulb : Enemy {
 		// intact.
 		if(Frozen == false)
 		{
-			GameObject Sparkage = Instantiate(Resources.Load("BulbSpark"), transform.position, transform.rotation) as GameObject;
+			Instantiate(Resources.Load("BulbSpark"), transform.position, transform.rotation);
 		}
 		if(Frozen == true)
 		{
-			GameObject Sparkage = Instantiate(Resources.Load("IceSparkMedium"), transform.position, transform.rotation) as GameObject;
+			Instantiate(Resources.Load("IceSparkMedium"), transform.position, transform.rotation);
 			
 		}
 		UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
@@ -72,10 +72,8 @@ public class Bulb : Enemy {
 				audio.Play();
 				// Each spawn increments TotalSpawns so the event can compare against
 				// EnemiesKilled.
-				GameObject temp = BulbSpawnPoint;
-				
-				GameObject Projection = Resources.Load("Aphid") as GameObject;
-				Instantiate(Projection,temp.transform.position,temp.transform.rotation);
+				GameObject Aphid = Resources.Load("Aphid") as GameObject;
+				Instantiate(Aphid,BulbSpawnPoint.transform.position,BulbSpawnPoint.transform.rotation);
 				SpawnTimer = 0.0f;
 				UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
 				CurrentEvent.TotalSpawns ++;

@@ -13,8 +13,7 @@ public class Camera_TopDown : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 Position=new Vector3();
-		Position=GameObject.Find("Edward") .GetComponent<Transform>().position;
+		Vector3 Position=GameObject.Find("Edward") .GetComponent<Transform>().position;
 		Position.y=Position.y+40;
 		Position.z=Position.z-20;
 		transform.position=Position;

@@ -11,8 +11,7 @@ public class Dancing_Swords : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKey (KeyCode.W)) {
-			Vector3 Position = new Vector3();
-			Position=this.transform.position;
+			Vector3 Position = this.transform.position;
 			// W sets rotation before moving; the other keys move first. Pressing several keys
 			// moves diagonally and leaves the last key's facing.
 			transform.localRotation=Quaternion.Euler(new Vector3(0f,0f,0f));
@@ -24,22 +23,19 @@ public class Dancing_Swords : MonoBehaviour {
 			
 		}
 		if (Input.GetKey (KeyCode.S)){
-			Vector3 Position = new Vector3();
-			Position=this.transform.position;
+			Vector3 Position = this.transform.position;
 			Position.z=Position.z-1;
 			this.transform.position=Position;
 			transform.localRotation=Quaternion.Euler(new Vector3(0f,180f,0f));
 		}
 		if (Input.GetKey (KeyCode.D)){
-			Vector3 Position=new Vector3();
-			Position= this.transform.position;
+			Vector3 Position = this.transform.position;
 			Position.x=Position.x+1;
 			this.transform.position=Position;
 			transform.localRotation=Quaternion.Euler(new Vector3(0f,90f,0f));
 		}
 		if (Input.GetKey (KeyCode.A)){
-			Vector3 Position=new Vector3();
-			Position= this.transform.position;
+			Vector3 Position = this.transform.position;
 			Position.x=Position.x-1;
 			this.transform.position=Position;
 			transform.localRotation=Quaternion.Euler(new Vector3(0f,270f,0f));

@@ -162,8 +162,6 @@ public class Edward : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		audio.volume = GuiManager.Instance.SoundVolume;
-		Vector3 pos = transform.position;
-		pos.y = SetHeight;
 		// Respawn restores full health and the mana saved at the checkpoint, and clears the slow.
 		if(GuiManager.Instance.respawn == true) {
 			Slowed = false;
@@ -175,7 +173,6 @@ public class Edward : MonoBehaviour {
 		}
 		
 		if(GuiManager.Instance.CheckPointReached== true) {
-			ManaCrystal = ManaCrystal;
 			Health = 100;
 		}
 		
@@ -211,9 +208,6 @@ public class Edward : MonoBehaviour {
 		GuiManager.Instance.GameTime += Time.deltaTime;
 		Attackcooldown-=Time.deltaTime;
 		Vector3 vMyPosition = transform.position;
-		
-		
-		transform.position = vMyPosition;
 		myModel.transform.position = vMyPosition;
 		windup+=Time.deltaTime;
 		// Movement is only processed while the cooldown is spent; attacking or casting sets it to
@@ -245,10 +239,8 @@ public class Edward : MonoBehaviour {
 					// windup is zeroed just before the check, so the projectile always spawns.
 					windup = 0;
 					if(windup <= 0.2) {
-						GameObject g = Resources.Load ("FrostBoltProjectile") as GameObject;
-						
 						// The bolt spawns at Sword_HitPath2 and takes its rotation.
-						g = Instantiate(PrfFrostBoltProjectile, Sword_HitPath2.transform.position, Sword_HitPath2.transform.rotation) as GameObject;
+						Instantiate(PrfFrostBoltProjectile, Sword_HitPath2.transform.position, Sword_HitPath2.transform.rotation);
 						Attackcooldown = 0.6f;
 						windup = 0;
 				}

@@ -61,7 +61,7 @@ public class FireBoltProjectile : MonoBehaviour {
 			if(ProjectileType == 2) {
 				mySpeed = 0;
 				if(LifeTime >= 6) {
-					GameObject g = (GameObject)Instantiate(Resources.Load ("FlameSpotLarge"), transform.position, transform.rotation);
+					Instantiate(Resources.Load ("FlameSpotLarge"), transform.position, transform.rotation);
 					Debug.Log("burn baby burn");
 					Destroy(gameObject);
 				}
@@ -92,7 +92,7 @@ public class FireBoltProjectile : MonoBehaviour {
 				Edward.Instance.TakeDamage(GuiManager.Instance.AphidDamageAlter);
 				Edward.Instance.InvincibilityFrame = true;
 				if(ProjectileType == 1 || ProjectileType == 2) {
-					GameObject g = (GameObject)Instantiate(Resources.Load ("FlameSpotLarge"), transform.position, transform.rotation);
+					Instantiate(Resources.Load ("FlameSpotLarge"), transform.position, transform.rotation);
 					Destroy(gameObject);
 				}
 				// Type 3 slows the hero but is not destroyed on contact.
@@ -103,7 +103,7 @@ public class FireBoltProjectile : MonoBehaviour {
 			
 			// Type 1 also bursts on hitting a Hedge.
 			if(ProjectileType == 1 && col.gameObject.name.Equals("Hedge")) {
-				GameObject g = (GameObject)Instantiate(Resources.Load ("FlameSpotLarge"), transform.position, transform.rotation);
+				Instantiate(Resources.Load ("FlameSpotLarge"), transform.position, transform.rotation);
 					Destroy(gameObject);
 			}
 		

@@ -36,7 +36,7 @@ public class FlameSpear : MonoBehaviour {
 		// Drops a FlameSpot every 0.25 s, about 8 in all, and dies at 2 s.
 		if(LifeTime<=2f) {
 			if(SpawnTime >=0.25f) {
-				GameObject o = (GameObject)Instantiate(Resources.Load ("FlameSpot"), SpearPoint.transform.position, SpearPoint.transform.rotation);
+				Instantiate(Resources.Load ("FlameSpot"), SpearPoint.transform.position, SpearPoint.transform.rotation);
 				SpawnTime = 0;
 			}
 		}

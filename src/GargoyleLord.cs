@@ -441,8 +441,6 @@ public class GargoyleLord : Enemy {
 		
 		// Keeps the model child placed on the boss's position every frame.
 		Vector3 EnemyPos = transform.position;
-		
-		transform.position = EnemyPos;
 		myModel.transform.position = EnemyPos;
 		
 

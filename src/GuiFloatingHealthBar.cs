@@ -33,8 +33,8 @@ public class GuiFloatingHealthBar : MonoBehaviour
 			BlackTexture = CreateTexture(Color.black);
 			RedTexture = CreateTexture(Color.red);
 		}
-		GUI.DrawTexture(iLtp, (Texture) BlackTexture);
-		GUI.DrawTexture(iLtpHp, (Texture) RedTexture);
+		GUI.DrawTexture(iLtp, BlackTexture);
+		GUI.DrawTexture(iLtpHp, RedTexture);
 	}
 	
 	public static Texture2D CreateTexture(Color myColor) 

@@ -106,7 +106,7 @@ public class GuiManager : MonoBehaviour
 	public static float Get2DAngleFromVectors(Vector3 vOrigin, Vector3 vDest){
 		//atan2 returns the angle in radiens
 		
-		float fTheta = Mathf.Atan2(vDest.y - vOrigin.y, vDest.x - vOrigin.x) * 180/(float)Mathf.PI;
+		float fTheta = Mathf.Atan2(vDest.y - vOrigin.y, vDest.x - vOrigin.x) * 180/Mathf.PI;
 		if (fTheta < 0) fTheta += 360f;
 		return fTheta;
 	}
@@ -752,9 +752,6 @@ public class GuiManager : MonoBehaviour
 	{
 		Vector3 StartPoint = Camera.main.ScreenToWorldPoint(new 
 		Vector3(Screen.width/2, Screen.height/2, Camera.main.nearClipPlane));
-		
-		Camera cam = Camera.main;
-		Camera_TopDown camScript = cam.GetComponent<Camera_TopDown>();
 		
 		audio.Play();
         Instantiate(Resources.Load("FireBurst"), StartPoint, transform.rotation);

@@ -48,7 +48,7 @@ public class Player_Health_bar : MonoBehaviour
 
         // The float casts avoid integer division. At 50 of 100 on a 1920-wide screen the width is
         // 480.
-        HealthBarLength = (Screen.width/2)*((float) CurrentHealth/(float) MaxHealth);
+        HealthBarLength = (Screen.width/2)*((float) CurrentHealth/MaxHealth);
     }
 
     public void AdjustCurrentCharge(int adj)
@@ -63,6 +63,6 @@ public class Player_Health_bar : MonoBehaviour
             CurrentCharge = FullCharge;
         }
 
-        ChargeBarLength = (Screen.width/2)*((float) CurrentCharge/(float) FullCharge);
+        ChargeBarLength = (Screen.width/2)*((float) CurrentCharge/FullCharge);
     }
 }

@@ -82,10 +82,8 @@ public class RedOrb : Enemy
 
     protected override void movetohero()
     {
-        Vector3 position = transform.transform.position;
+        Vector3 position = transform.position;
         Vector3 destination = RedOrbLure.transform.position;
-        Vector3 Tdest = Target.transform.position;
-        Vector3 Bdest = Boss.transform.position;
         position = destination - position;
 
         position = position.normalized*mySpeed;

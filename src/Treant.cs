@@ -145,9 +145,8 @@ public class Treant : Enemy
         if (ProjectileCalm >= BranchCalmTime)
         {
             ProjectileCount++;
-            var go = BranchLauncher;
             GameObject Branch = Resources.Load("Branch") as GameObject;
-            Instantiate(Branch, go.transform.position, transform.rotation);
+            Instantiate(Branch, BranchLauncher.transform.position, transform.rotation);
             ProjectileCalm = 0;
 
             audio.clip = TreantBranch;
@@ -201,9 +200,8 @@ public class Treant : Enemy
         if (ProjectileCalm >= LeafCalmTime)
         {
             ProjectileCount++;
-            var go = TLS;
-            GameObject Branch = Resources.Load("Leaf") as GameObject;
-            Instantiate(Branch, go.transform.position, go.transform.rotation);
+            GameObject Leaf = Resources.Load("Leaf") as GameObject;
+            Instantiate(Leaf, TLS.transform.position, TLS.transform.rotation);
             ProjectileCalm = 0;
 
             audio.clip = TreantBranch;
