@@ -29,8 +29,8 @@ public class AcornScript : MonoBehaviour {
 			if(SpawnLocationChoice == true)
 			{	
 				transform.position = new Vector3 (CoordinatesHorizontal,0.0f,CoordinatesVertical);
-				GameObject Projection = Resources.Load("Acorn") as GameObject;
-				Instantiate(Projection,transform.position,transform.rotation);
+				GameObject Acorn = Resources.Load("Acorn") as GameObject;
+				Instantiate(Acorn,transform.position,transform.rotation);
 				Active = false;
 				SpawnLocationChoice = false;
 			}

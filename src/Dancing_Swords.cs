@@ -47,8 +47,8 @@ public class Dancing_Swords : MonoBehaviour {
 		// Every enemy-tagged body touched takes 10 damage; it needs an Enemy component.
 		if(col.gameObject.tag.Equals("Enemy"))
 		{
-			Enemy Swords =col.gameObject.GetComponent<Enemy>();
-			Swords.takedamage(10);
+			Enemy enemy =col.gameObject.GetComponent<Enemy>();
+			enemy.takedamage(10);
 		}
 
 	}

@@ -46,8 +46,8 @@ public class Dancing_Swords3 : MonoBehaviour {
 	{
 		if(col.gameObject.tag.Equals("Enemy"))
 		{
-			Enemy Swords =col.gameObject.GetComponent<Enemy>();
-			Swords.takedamage(10);
+			Enemy enemy =col.gameObject.GetComponent<Enemy>();
+			enemy.takedamage(10);
 		}
 		
 	}

@@ -49,18 +49,18 @@ public class FrostBoltProjectile : MonoBehaviour {
 	void OnTriggerEnter(Collider col) {
 		// Any collider tagged "Enemy" must carry an Enemy component, or the access below fails.
 		if(col.gameObject.tag.Equals("Enemy")) {
-			Enemy U = col.gameObject.GetComponent<Enemy>();
-			if(U.FrostInvunerable == false) {
-			if(U.BarrierUp == false) {
-				if(U.ResistanceArmor == false) {
-			U.freezetime = FrozenLegnth;
-			U.Frozen = true;
+			Enemy HitEnemy = col.gameObject.GetComponent<Enemy>();
+			if(HitEnemy.FrostInvunerable == false) {
+			if(HitEnemy.BarrierUp == false) {
+				if(HitEnemy.ResistanceArmor == false) {
+			HitEnemy.freezetime = FrozenLegnth;
+			HitEnemy.Frozen = true;
 				}
 				
 				// An armoured enemy is frozen for half the time, e.g. 2.5 s instead of 5.
-				if(U.ResistanceArmor == true) {
-					U.freezetime = FrozenLegnth/2;
-			U.Frozen = true;
+				if(HitEnemy.ResistanceArmor == true) {
+					HitEnemy.freezetime = FrozenLegnth/2;
+			HitEnemy.Frozen = true;
 				}
 			}
 			}

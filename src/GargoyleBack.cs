@@ -14,7 +14,7 @@ public class GargoyleBack : Enemy {
 	void Update () {
 		
 		// MainBody must hold an Enemy, and also a GargoyleGaurd for Death.
-		Enemy U = MainBody.gameObject.GetComponent<Enemy>();
+		Enemy Body = MainBody.gameObject.GetComponent<Enemy>();
 		
 		if(freezetime <= 0) {
 				Frozen = false;
@@ -23,19 +23,19 @@ public class GargoyleBack : Enemy {
 		
 		
 			if(Frozen == true) {
-			U.Frozen = true;
+			Body.Frozen = true;
 			}
 				if(Frozen == false) {
-			U.Frozen = false;
+			Body.Frozen = false;
 			}
 			
-			U.freezetime = freezetime;
+			Body.freezetime = freezetime;
 	}
 	
 	 public override void Death()
     {
-		GargoyleGaurd g = MainBody.gameObject.GetComponent<GargoyleGaurd>();
-		g.isDying = true;
+		GargoyleGaurd Guard = MainBody.gameObject.GetComponent<GargoyleGaurd>();
+		Guard.isDying = true;
 		Destroy(gameObject);
 		Instantiate(Resources.Load ("OrbHitSpark"), transform.position, transform.rotation);
     }

@@ -173,11 +173,11 @@ public class GargoyleGaurd : Enemy
 	protected override void movetohero ()
 	{
 		// Moves mySpeed world units per frame, not per second, so speed depends on frame rate.
-		Vector3 MyTransform = transform.position;
-		Vector3 HeroTransform = Target.transform.position;
-		MyTransform = HeroTransform - MyTransform; // Get the distance between self and target
-		MyTransform = MyTransform.normalized * mySpeed;
-		transform.position += MyTransform;
+		Vector3 MyPosition = transform.position;
+		Vector3 HeroPosition = Target.transform.position;
+		MyPosition = HeroPosition - MyPosition; // Get the distance between self and target
+		MyPosition = MyPosition.normalized * mySpeed;
+		transform.position += MyPosition;
 	}
 	
 	
@@ -247,8 +247,8 @@ public class GargoyleGaurd : Enemy
 	{
 		Vector3 HeroPos = Target.transform.position;
 		// Measures distance from the object named Edward, not from this guard.
-		Vector3 MyPos = Edward.transform.position;
-		if(Vector3.Distance (HeroPos, MyPos) < AttackRange && IsStationary){
+		Vector3 EdwardPos = Edward.transform.position;
+		if(Vector3.Distance (HeroPos, EdwardPos) < AttackRange && IsStationary){
 			}
 
 	}
@@ -261,8 +261,8 @@ public class GargoyleGaurd : Enemy
 		// Only spawned guards count toward the current event's kill total; static ones are
 		// skipped.
 		if (isStatic == false) {
-			UniversalSpawnScript Spawn = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript> ();
-			Spawn.EnemiesKilled++;
+			UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript> ();
+			CurrentEvent.EnemiesKilled++;
 				}
 		base.Death();
 		

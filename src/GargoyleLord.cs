@@ -59,11 +59,11 @@ public class GargoyleLord : Enemy {
 			// Rotates by a fixed amount per frame, so spin rate follows frame rate.
 			Rotator.transform.Rotate(0, -SpinSpeed, 0);		
 			
-			Vector3 MyTransform = transform.position;
-			Vector3 HeroTransform = Target.transform.position;
-			MyTransform = HeroTransform - MyTransform;
-			MyTransform = MyTransform.normalized * mySpeed;
-			transform.position += MyTransform;
+			Vector3 MyPosition = transform.position;
+			Vector3 HeroPosition = Target.transform.position;
+			MyPosition = HeroPosition - MyPosition;
+			MyPosition = MyPosition.normalized * mySpeed;
+			transform.position += MyPosition;
 
 		}
 
@@ -162,8 +162,8 @@ public class GargoyleLord : Enemy {
 		if (StasisStart == false) {
 
 
-						Vector3 MyTransform = transform.position;
-						Vector3 HeroTransform = Target.transform.position;
+						Vector3 MyPosition = transform.position;
+						Vector3 HeroPosition = Target.transform.position;
 
 						if(BossState == 1){
 
@@ -173,7 +173,7 @@ public class GargoyleLord : Enemy {
 
 								// Far from the target the fire ring is used, close in the battle
 								// axe; AttackChosen keeps the choice for the rest of the attack.
-								if (Vector3.Distance(MyTransform, HeroTransform) > StopDistance){
+								if (Vector3.Distance(MyPosition, HeroPosition) > StopDistance){
 				
 									audio.loop = false;
 									audio.clip = WhirlWind;
@@ -240,8 +240,8 @@ public class GargoyleLord : Enemy {
 	public void DieNow()
 	{
 		
-		UniversalSpawnScript Spawn = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
-		Spawn.EnemiesKilled++;	
+		UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
+		CurrentEvent.EnemiesKilled++;	
 		
 		Instantiate(Resources.Load("GargoyleGaurdSpark"), transform.position, transform.rotation);
 
@@ -267,8 +267,8 @@ public class GargoyleLord : Enemy {
 		{
 			Instantiate(Resources.Load("IceSparkMedium"), transform.position, transform.rotation);
 
-			UniversalSpawnScript Spawn = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
-			Spawn.EnemiesKilled++;		
+			UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
+			CurrentEvent.EnemiesKilled++;		
 			Destroy(gameObject);
 		}
 		
@@ -288,17 +288,17 @@ public class GargoyleLord : Enemy {
 			
 				SpearModel.SetActive(false);
 			
-				Vector3 MyTransform = transform.position;
-				Vector3 MarkerTransform = GargoyleStrike.transform.position;
-				Vector3 HeroTransform = Target.transform.position;
+				Vector3 MyPosition = transform.position;
+				Vector3 MarkerPosition = GargoyleStrike.transform.position;
+				Vector3 HeroPosition = Target.transform.position;
 
 					// Distance is taken from the GargoyleStrike marker, not from the boss itself,
 					// when deciding to close in or attack.
-					if (Vector3.Distance(HeroTransform, MarkerTransform) > StopDistance){
+					if (Vector3.Distance(HeroPosition, MarkerPosition) > StopDistance){
 									AnimationGraceTime = 0f;
-									MyTransform = HeroTransform - MyTransform; // Get the distance between self and target
-									MyTransform = MyTransform.normalized * mySpeed;
-									transform.position += MyTransform;
+									MyPosition = HeroPosition - MyPosition; // Get the distance between self and target
+									MyPosition = MyPosition.normalized * mySpeed;
+									transform.position += MyPosition;
 			
 					}
 					else {
@@ -337,12 +337,12 @@ public class GargoyleLord : Enemy {
 			Quaternion Rot = Quaternion.LookRotation(Direction);
 			transform.rotation = Quaternion.Slerp(transform.rotation, Rot, Time.deltaTime * TurnTime); 
 
-			Vector3 MyTransform = transform.position;
-			Vector3 MarkerTransform = GargoyleStrike.transform.position;
-			Vector3 HeroTransform = Target.transform.position;
+			Vector3 MyPosition = transform.position;
+			Vector3 MarkerPosition = GargoyleStrike.transform.position;
+			Vector3 HeroPosition = Target.transform.position;
 
 			// Teleport starts when the target gets within StopDistance of the marker.
-			if (Vector3.Distance(HeroTransform, MarkerTransform) < StopDistance){
+			if (Vector3.Distance(HeroPosition, MarkerPosition) < StopDistance){
 
 				TeleportStarted = true;
 

@@ -53,11 +53,11 @@ public class GargoyleSlayer : Enemy {
 
 		mySpeed = 0.1f;
 
-			Vector3 MyTransform = transform.position;
-			Vector3 HeroTransform = Target.transform.position;
-			MyTransform = HeroTransform - MyTransform;
-			MyTransform = MyTransform.normalized * mySpeed;
-			transform.position += MyTransform;
+			Vector3 MyPosition = transform.position;
+			Vector3 HeroPosition = Target.transform.position;
+			MyPosition = HeroPosition - MyPosition;
+			MyPosition = MyPosition.normalized * mySpeed;
+			transform.position += MyPosition;
 
 
 		if (AttackSound == false) {
@@ -117,8 +117,8 @@ public class GargoyleSlayer : Enemy {
 	public void DieNow()
 	{
 		
-		UniversalSpawnScript Spawn = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
-		Spawn.EnemiesKilled++;	
+		UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
+		CurrentEvent.EnemiesKilled++;	
 		
 		audio.clip = GargoyleDeath;
 		audio.Play ();
@@ -154,8 +154,8 @@ public class GargoyleSlayer : Enemy {
 		if(Frozen)
 		{
 			Instantiate(Resources.Load("IceSparkMedium"), transform.position, transform.rotation);
-			UniversalSpawnScript Spawn = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
-			Spawn.EnemiesKilled++;		
+			UniversalSpawnScript CurrentEvent = GuiManager.Instance.CurrentEvent.GetComponent<UniversalSpawnScript>();
+			CurrentEvent.EnemiesKilled++;		
 			Destroy(gameObject);
 		}
 		
@@ -165,16 +165,16 @@ public class GargoyleSlayer : Enemy {
 	protected override void movetohero ()
 	{
 		
-		Vector3 MyTransform = transform.position;
-		Vector3 MarkerTransform = GargoyleStrike.transform.position;
-		Vector3 HeroTransform = Target.transform.position;
+		Vector3 MyPosition = transform.position;
+		Vector3 MarkerPosition = GargoyleStrike.transform.position;
+		Vector3 HeroPosition = Target.transform.position;
 		
 		// Walks toward the GargoyleStrike marker but stops by distance to the target itself.
-		if (Vector3.Distance(HeroTransform, MyTransform) > StopDistance){
+		if (Vector3.Distance(HeroPosition, MyPosition) > StopDistance){
 			
-			MyTransform = MarkerTransform - MyTransform; // Get the distance between self and target
-			MyTransform = MyTransform.normalized * mySpeed;
-			transform.position += MyTransform;
+			MyPosition = MarkerPosition - MyPosition; // Get the distance between self and target
+			MyPosition = MyPosition.normalized * mySpeed;
+			transform.position += MyPosition;
 		}
 		else {
 			

@@ -15,17 +15,17 @@ public class GuiFloatingHealthBar : MonoBehaviour
         if (GuiManager.Instance.iMenuState != GuiManager.MENU_GAMEPLAY)
             return;
 
-		const float iWdtBf = 0.08f;
-		const float iHgtPc = iWdtBf * 0.1f;
+		const float widthFraction = 0.08f;
+		const float heightFraction = widthFraction * 0.1f;
 		Vector3 vHeadOffset = new Vector3(0, 1.2f, 0);
-		Vector3 vWtp = Camera.main.WorldToScreenPoint(transform.position + vHeadOffset);
+		Vector3 screenPoint = Camera.main.WorldToScreenPoint(transform.position + vHeadOffset);
 		// WorldToScreenPoint has its origin at the bottom left while GUI uses the top left, so y
 		// is flipped.
-		vWtp.y = Screen.height - vWtp.y;
-		var iLtp = new Rect(vWtp.x - Screen.width * iWdtBf / 2, vWtp.y - Screen.height * iHgtPc / 2, Screen.width * iWdtBf, Screen.height * iHgtPc);
-		var iLtpHp = iLtp;
+		screenPoint.y = Screen.height - screenPoint.y;
+		var barRect = new Rect(screenPoint.x - Screen.width * widthFraction / 2, screenPoint.y - Screen.height * heightFraction / 2, Screen.width * widthFraction, Screen.height * heightFraction);
+		var healthRect = barRect;
 		// Filled width scales by Hp / HpMax; for example 30 of 150 fills one fifth.
-		iLtpHp.width = iLtp.width * (Hp / HpMax);
+		healthRect.width = barRect.width * (Hp / HpMax);
 		
 		// The two textures are made on the first call and shared by every bar.
 		if (BlackTexture == null)
@@ -33,8 +33,8 @@ public class GuiFloatingHealthBar : MonoBehaviour
 			BlackTexture = CreateTexture(Color.black);
 			RedTexture = CreateTexture(Color.red);
 		}
-		GUI.DrawTexture(iLtp, BlackTexture);
-		GUI.DrawTexture(iLtpHp, RedTexture);
+		GUI.DrawTexture(barRect, BlackTexture);
+		GUI.DrawTexture(healthRect, RedTexture);
 	}
 	
 	public static Texture2D CreateTexture(Color myColor) 

@@ -49,11 +49,11 @@ public class HealthBarAdjust : MonoBehaviour
             // Looked up by name every frame, so a GargoyleLord object must be in the scene
             // whenever bars 1 to 3 are active.
             Boss = GameObject.Find("GargoyleLord");
-            GargoyleLord GargTemp = Boss.gameObject.GetComponent<GargoyleLord>();
+            GargoyleLord BossScript = Boss.gameObject.GetComponent<GargoyleLord>();
 
             // The bar is full at 8 crystals. RedOrb raises and lowers this count as orbs spawn and
             // die.
-            percentValue = (GargTemp.BarrierCrystals) / 8f;
+            percentValue = (BossScript.BarrierCrystals) / 8f;
             CurrentHealthposition = sizeChange*percentValue;
 
             guiTexture.pixelInset = new Rect(0, 0, CurrentHealthposition, 0);
@@ -68,9 +68,9 @@ public class HealthBarAdjust : MonoBehaviour
         if (WhichBar == 2)
         {
             Boss = GameObject.Find("GargoyleLord");
-            GargoyleLord GargTemp = Boss.gameObject.GetComponent<GargoyleLord>();
+            GargoyleLord BossScript = Boss.gameObject.GetComponent<GargoyleLord>();
 
-            percentValue = (GargTemp.SheildPoints)/(GargTemp.MaxSheildPoints);
+            percentValue = (BossScript.SheildPoints)/(BossScript.MaxSheildPoints);
             CurrentHealthposition = sizeChange*percentValue;
 
             guiTexture.pixelInset = new Rect(0, 0, CurrentHealthposition, 0);
@@ -84,10 +84,10 @@ public class HealthBarAdjust : MonoBehaviour
         if (WhichBar == 3)
         {
             Boss = GameObject.Find("GargoyleLord");
-            GargoyleLord GargTemp = Boss.gameObject.GetComponent<GargoyleLord>();
+            GargoyleLord BossScript = Boss.gameObject.GetComponent<GargoyleLord>();
 
             // The bar is full at 150 health.
-            percentValue = GargTemp.Health / 150f;
+            percentValue = BossScript.Health / 150f;
             CurrentHealthposition = sizeChange*percentValue;
 
             guiTexture.pixelInset = new Rect(0, 0, CurrentHealthposition, 0);

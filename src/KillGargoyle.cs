@@ -20,8 +20,8 @@ public class KillGargoyle : MonoBehaviour {
 		if (target.gameObject.name.Equals("Edward"))
 		{
 			GarGar = GameObject.Find("Gargoyle Gaurd(Clone)");
-			GargoyleGaurd Smaller = GarGar.gameObject.GetComponent<GargoyleGaurd>();
-			Smaller.Muted = true;
+			GargoyleGaurd Guard = GarGar.gameObject.GetComponent<GargoyleGaurd>();
+			Guard.Muted = true;
 
 
 		

@@ -41,16 +41,16 @@ public class StonePlatformEvent : MonoBehaviour
             GameObject SpawnPoint7 = GameObject.Find("StoneSpawn7");
             GameObject SpawnPoint8 = GameObject.Find("StoneSpawn8");
 
-            GameObject Aphid1 = Resources.Load("Aphid") as GameObject;
+            GameObject Aphid = Resources.Load("Aphid") as GameObject;
 
-            Instantiate(Aphid1, SpawnPoint1.transform.position, SpawnPoint1.transform.rotation);
-            Instantiate(Aphid1, SpawnPoint2.transform.position, SpawnPoint2.transform.rotation);
-            Instantiate(Aphid1, SpawnPoint3.transform.position, SpawnPoint3.transform.rotation);
-            Instantiate(Aphid1, SpawnPoint4.transform.position, SpawnPoint4.transform.rotation);
-            Instantiate(Aphid1, SpawnPoint5.transform.position, SpawnPoint5.transform.rotation);
-            Instantiate(Aphid1, SpawnPoint6.transform.position, SpawnPoint6.transform.rotation);
-            Instantiate(Aphid1, SpawnPoint7.transform.position, SpawnPoint7.transform.rotation);
-            Instantiate(Aphid1, SpawnPoint8.transform.position, SpawnPoint8.transform.rotation);
+            Instantiate(Aphid, SpawnPoint1.transform.position, SpawnPoint1.transform.rotation);
+            Instantiate(Aphid, SpawnPoint2.transform.position, SpawnPoint2.transform.rotation);
+            Instantiate(Aphid, SpawnPoint3.transform.position, SpawnPoint3.transform.rotation);
+            Instantiate(Aphid, SpawnPoint4.transform.position, SpawnPoint4.transform.rotation);
+            Instantiate(Aphid, SpawnPoint5.transform.position, SpawnPoint5.transform.rotation);
+            Instantiate(Aphid, SpawnPoint6.transform.position, SpawnPoint6.transform.rotation);
+            Instantiate(Aphid, SpawnPoint7.transform.position, SpawnPoint7.transform.rotation);
+            Instantiate(Aphid, SpawnPoint8.transform.position, SpawnPoint8.transform.rotation);
 
 
             Phase1Complete = true;
@@ -78,12 +78,12 @@ public class StonePlatformEvent : MonoBehaviour
             GameObject SpawnPoint3 = GameObject.Find("BulbSpawn3");
             GameObject SpawnPoint4 = GameObject.Find("BulbSpawn4");
 
-            GameObject Bulb1 = Resources.Load("Bulb") as GameObject;
+            GameObject Bulb = Resources.Load("Bulb") as GameObject;
 
-            Instantiate(Bulb1, SpawnPoint1.transform.position, SpawnPoint1.transform.rotation);
-            Instantiate(Bulb1, SpawnPoint2.transform.position, SpawnPoint2.transform.rotation);
-            Instantiate(Bulb1, SpawnPoint3.transform.position, SpawnPoint3.transform.rotation);
-            Instantiate(Bulb1, SpawnPoint4.transform.position, SpawnPoint4.transform.rotation);
+            Instantiate(Bulb, SpawnPoint1.transform.position, SpawnPoint1.transform.rotation);
+            Instantiate(Bulb, SpawnPoint2.transform.position, SpawnPoint2.transform.rotation);
+            Instantiate(Bulb, SpawnPoint3.transform.position, SpawnPoint3.transform.rotation);
+            Instantiate(Bulb, SpawnPoint4.transform.position, SpawnPoint4.transform.rotation);
 
 
             Phase2Complete = true;

@@ -54,12 +54,12 @@ public class Sword_Path : MonoBehaviour
         {
             // The spark shows even when the cooldown blocks the damage.
             Instantiate(Resources.Load("HitSpark"), transform.position, transform.rotation);
-            Enemy tx = col.gameObject.GetComponent<Enemy>();
+            Enemy enemy = col.gameObject.GetComponent<Enemy>();
 
-            if(tx.SwordHitCooldown <= 0)
+            if(enemy.SwordHitCooldown <= 0)
             {
-                tx.takedamage(10);
-                tx.SwordHitCooldown = 0.6f;
+                enemy.takedamage(10);
+                enemy.SwordHitCooldown = 0.6f;
             }
         }
     }

@@ -248,17 +248,17 @@ public class Treant : Enemy
     {
        
 
-        float healthBarHeight = 0.08f;
+        float healthBarWidth = 0.08f;
         // Lifts the bar above the model's pivot to about head height.
-        Vector3 myPosition = new Vector3(0, 1.2f, 0); //its y position should be at the head 
-        Vector3 myPos = Camera.main.WorldToScreenPoint(transform.position + myPosition);
+        Vector3 headOffset = new Vector3(0, 1.2f, 0); //its y position should be at the head 
+        Vector3 myPos = Camera.main.WorldToScreenPoint(transform.position + headOffset);
         // WorldToScreenPoint measures y from the bottom, but GUI rects measure it from the top.
         myPos.y = Screen.height - myPos.y;
 
         // The bar is 8% of screen width wide and 0.8% of screen height tall, centred on the head
         // point. On a 1920x1080 screen that is about 153.6 x 8.6 px.
-        Rect BGSize = new Rect(myPos.x - Screen.width*healthBarHeight/2, myPos.y - Screen.height*healthBarHeight*0.1f/2,
-                               Screen.width*healthBarHeight, Screen.height*healthBarHeight*0.1f); //black background
+        Rect BGSize = new Rect(myPos.x - Screen.width*healthBarWidth/2, myPos.y - Screen.height*healthBarWidth*0.1f/2,
+                               Screen.width*healthBarWidth, Screen.height*healthBarWidth*0.1f); //black background
         Rect HPSize = BGSize;
 
         HPSize.width = BGSize.width*(Health/MaxHealth);

@@ -26,16 +26,16 @@ public class TurnChanger : MonoBehaviour
 	{
 			if (target.gameObject.tag.Equals ("GarGar"))
 			{
-			GargoyleGaurd gaurd = target.gameObject.GetComponent<GargoyleGaurd>();
-			gaurd.MoveCountRequired = MoveCountChange;
-			gaurd.ClockWise = ClockWiseChange;
-			gaurd.Doesturn = DoesTurnChange;
-			gaurd.FlipTurn = FlipTurnChange;
+			GargoyleGaurd guard = target.gameObject.GetComponent<GargoyleGaurd>();
+			guard.MoveCountRequired = MoveCountChange;
+			guard.ClockWise = ClockWiseChange;
+			guard.Doesturn = DoesTurnChange;
+			guard.FlipTurn = FlipTurnChange;
 				// Stay time changes only when DoesChangeStayTime is set; the other four values are
 				// always overwritten.
 				if(DoesChangeStayTime)
 				{
-			gaurd.StayTimeThreshold = StayTimeThresholdChange;
+			guard.StayTimeThreshold = StayTimeThresholdChange;
 				}
 			}
 	}
