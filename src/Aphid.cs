@@ -22,11 +22,11 @@ public class Aphid : Enemy {
 		
 		Instantiate(Resources.Load("AphidAssault"), transform.position, transform.rotation);
 		mySpeed = 0.5f;
-		currentPos = targetPos - currentPos; // get difference vector [1]
+		currentPos = targetPos - currentPos; // get difference vector
 		
-		currentPos = currentPos.normalized * mySpeed; // Normalize it (make its length 1.0) and then scale by speed [2]
+		currentPos = currentPos.normalized * mySpeed; // Normalize it (make its length 1.0) and then scale by speed
 		
-		this.transform.position += currentPos; // Do the thing [3]
+		this.transform.position += currentPos;
 		
 		
 		

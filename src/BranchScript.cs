@@ -19,13 +19,13 @@ public class BranchScript : MonoBehaviour {
 		Vector3 currentPos = this.transform.position;
 		Vector3 targetPos = Carrot.transform.position;
 		
-		currentPos = targetPos - currentPos; // get difference vector [1]
+		currentPos = targetPos - currentPos; // get difference vector
 		
-		currentPos = currentPos.normalized; // Normalize it (make its length 1.0) [2]
+		currentPos = currentPos.normalized; // Normalize it (make its length 1.0)
 		
-		currentPos *= mySpeed; // scale by speed [3]
+		currentPos *= mySpeed; // scale by speed
 		
-		transform.position += currentPos; // Do the thing [4]
+		transform.position += currentPos;
 		Vector3 rot = transform.rotation.eulerAngles ;
 		// Rewriting only X and Z keeps the heading around Y while forcing the branch to lie flat.
 		rot.x = 90.0f;

@@ -34,13 +34,13 @@ public class Dancing_Swords3 : MonoBehaviour {
 			return;
 			
 		}
-		currentPos = targetPos - currentPos; // get difference vector [1]
+		currentPos = targetPos - currentPos; // get difference vector
 		
-		currentPos = currentPos.normalized; // Normalize it (make its length 1.0) [2]
+		currentPos = currentPos.normalized; // Normalize it (make its length 1.0)
 		
-		currentPos *= mySpeed; // scale by speed [3]
+		currentPos *= mySpeed; // scale by speed
 		
-		this.transform.position += currentPos; // Do the thing [4]
+		this.transform.position += currentPos;
 	}
 	void OnCollisionEnter(Collision col)
 	{

@@ -28,12 +28,12 @@ public class FeedBarrier : MonoBehaviour {
 			Vector3 currentPos = this.transform.position;
 			Vector3 targetPos = Boss.transform.position;
 			
-			currentPos = targetPos - currentPos; // get difference vector [1]
+			currentPos = targetPos - currentPos; // get difference vector
 			
 			// Step length is mySpeed per frame, not per second.
-			currentPos = currentPos.normalized * mySpeed; // Normalize it (make its length 1.0) and then scale by speed [2]
+			currentPos = currentPos.normalized * mySpeed; // Normalize it (make its length 1.0) and then scale by speed
 			
-			this.transform.position += currentPos; // Do the thing [3]
+			this.transform.position += currentPos;
 
 		}
 		if (BossScript.BossState == 2 || BossScript.BossState == 3)

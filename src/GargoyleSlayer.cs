@@ -19,7 +19,7 @@ public class GargoyleSlayer : Enemy {
 		Lethal;
 
 	public float 
-		WindupThreshold = 1; //Expect this to be altered from the GuiEditor
+		WindupThreshold = 1; //Expect this to be altered from the GuiManager
 		
 	public float
 		Windup;
@@ -31,7 +31,7 @@ public class GargoyleSlayer : Enemy {
 		TurnTime;
 
 	public int
-		GargoyleDamage = 10; //Also expect this to be altered from the GuiEditor
+		GargoyleDamage = 10; //Also expect this to be altered from the GuiManager
 
 	public GameObject
 		BattleAxe;
@@ -268,7 +268,7 @@ public class GargoyleSlayer : Enemy {
 
 		Instantiate(Resources.Load("AphidSpawn"), transform.position, transform.rotation);
 
-		//Assign Variables from GuiEditor
+		//Assign Variables from GuiManager
 		WindupThreshold = GuiManager.Instance.AphidWindupThreshold;
 		
 		GargoyleDamage = GuiManager.Instance.AphidDamageAlter;

@@ -24,10 +24,6 @@ public class HealthBarAdjust : MonoBehaviour
 
     private void Update()
     {
-     
-        float minSize = 0.0f;
-        float sizeChange = maxSize - minSize;
-
         float percentValue;
 
         
@@ -37,7 +33,7 @@ public class HealthBarAdjust : MonoBehaviour
             // Dividing by HealthMax gives the 0..1 fill fraction.
             percentValue = Edward.Instance.Health/Edward.Instance.HealthMax; // health percent change
 
-            CurrentHealthposition = percentValue*sizeChange;
+            CurrentHealthposition = percentValue*maxSize;
 
             guiTexture.pixelInset = new Rect(0, 0, CurrentHealthposition, 0);
         }
@@ -54,7 +50,7 @@ public class HealthBarAdjust : MonoBehaviour
             // The bar is full at 8 crystals. RedOrb raises and lowers this count as orbs spawn and
             // die.
             percentValue = (BossScript.BarrierCrystals) / 8f;
-            CurrentHealthposition = sizeChange*percentValue;
+            CurrentHealthposition = maxSize*percentValue;
 
             guiTexture.pixelInset = new Rect(0, 0, CurrentHealthposition, 0);
 
@@ -71,7 +67,7 @@ public class HealthBarAdjust : MonoBehaviour
             GargoyleLord BossScript = Boss.gameObject.GetComponent<GargoyleLord>();
 
             percentValue = (BossScript.SheildPoints)/(BossScript.MaxSheildPoints);
-            CurrentHealthposition = sizeChange*percentValue;
+            CurrentHealthposition = maxSize*percentValue;
 
             guiTexture.pixelInset = new Rect(0, 0, CurrentHealthposition, 0);
 
@@ -88,7 +84,7 @@ public class HealthBarAdjust : MonoBehaviour
 
             // The bar is full at 150 health.
             percentValue = BossScript.Health / 150f;
-            CurrentHealthposition = sizeChange*percentValue;
+            CurrentHealthposition = maxSize*percentValue;
 
             guiTexture.pixelInset = new Rect(0, 0, CurrentHealthposition, 0);
 
